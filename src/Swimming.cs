@@ -9,7 +9,7 @@ public class Swimming : MonoBehaviour {
 		StartCoroutine ("SwimmingAni");
 	}
 
-	public IEnumerable SwimmingAni(){
+	public IEnumerator SwimmingAni(){
 		SwimSprite1.gameObject.SetActive (false);
 		// The hidden and shown phases last 0.1 seconds each.
 		yield return new WaitForSeconds(0.1f);
