@@ -212,26 +212,31 @@ namespace UnityEngine
 			objects.Remove(go);
 		}
 
-		internal static MethodInfo Find(Type type, string name)
+		internal static MethodInfo Find(Type type, string name, int parameters = 0)
 		{
-			string key = type.FullName + "." + name;
+			string key = type.FullName + "." + name + "/" + parameters;
 			if (methods.TryGetValue(key, out MethodInfo m)) return m;
 			for (Type t = type; t != null && m == null; t = t.BaseType)
 			{
-				m = t.GetMethod(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
+				foreach (MethodInfo candidate in t.GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly))
+				{
+					if (candidate.Name == name && candidate.GetParameters().Length == parameters) m = candidate;
+				}
 			}
 			methods[key] = m;
 			return m;
 		}
 
-		// Calls a method with no parameters by name, as Unity calls its messages.
-		internal static bool Call(object target, string name)
+		// Calls a method by name, with no parameter or with the one value given, as Unity calls
+		// its messages.
+		internal static bool Call(object target, string name, object value = null)
 		{
-			MethodInfo m = Find(target.GetType(), name);
+			MethodInfo m = Find(target.GetType(), name, value == null ? 0 : 1);
 			if (m == null) return false;
 			try
 			{
-				m.Invoke(target, null);
+				object[] args = value == null ? null : new[] { Convert.ChangeType(value, m.GetParameters()[0].ParameterType) };
+				m.Invoke(target, args);
 			}
 			catch (TargetInvocationException e)
 			{

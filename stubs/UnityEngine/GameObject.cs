@@ -65,12 +65,14 @@ namespace UnityEngine
 
 		// Calls the method, public or private, on each MonoBehaviour of the object, as NGUI's
 		// buttons do.
-		public void SendMessage(string methodName)
+		public void SendMessage(string methodName) { SendMessage(methodName, null); }
+
+		public void SendMessage(string methodName, object value)
 		{
 			bool received = false;
 			foreach (Component c in components.ToArray())
 			{
-				if (c is MonoBehaviour && Engine.Call(c, methodName)) received = true;
+				if (c is MonoBehaviour && Engine.Call(c, methodName, value)) received = true;
 			}
 			if (!received) Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}
