@@ -35,8 +35,10 @@ public class UpgradeEnergy : MonoBehaviour
 		// refused.
 		if (UnlockEnergyType - EnergySystem.ESInstance.EnergyGetNum < 2) //현재 단계에서만 구입하도록 유도
 		{
-			// The purchase proceeds only for an unowned step when MpScoreLoad covers NeedMP.
-			if (UnlockEnergyType > EnergySystem.ESInstance.EnergyGetNum && NeedMP <= StatTracker.StatInstance.MpScoreLoad)
+			// The purchase proceeds only for an unowned step when the balance of its point type
+			// (energy or rubies) covers NeedMP.
+			int held = PurchasePointType == "Energy" ? StatTracker.StatInstance.EnergyScoreTemp : StatTracker.StatInstance.MpScoreLoad;
+			if (UnlockEnergyType > EnergySystem.ESInstance.EnergyGetNum && NeedMP <= held)
 			{
 				PurchasePopupReady.SetActive(true);
 				PurchasePopup.PPInstance.PointForPurchase = NeedMP;
@@ -47,7 +49,7 @@ public class UpgradeEnergy : MonoBehaviour
 				MessagePopupPurchase.SetActive(true);
 				PurchaseFailMent.text = "Already purchased the item.";
 			}
-			else if (NeedMP > StatTracker.StatInstance.EnergyScoreTemp)
+			else if (NeedMP > held)
 			{
 				MessagePopupPurchase.SetActive(true);
 				if (PurchasePointType == "Energy")
