@@ -43,6 +43,11 @@ namespace UnityEngine
 		internal Component AddComponentOfType(Type type)
 		{
 			var c = (Component)Activator.CreateInstance(type);
+			// As Unity's serializer does, a public string field is never null.
+			foreach (FieldInfo f in type.GetFields(BindingFlags.Public | BindingFlags.Instance))
+			{
+				if (f.FieldType == typeof(string) && f.GetValue(c) == null) f.SetValue(c, "");
+			}
 			c.gameObject = this;
 			c.name = name;
 			components.Add(c);
