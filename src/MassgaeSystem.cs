@@ -137,6 +137,7 @@ public class MassgaeSystem : MonoBehaviour {
 			TouchRemainingNum = 0;
 			TouchRLabel.text = TouchRemainingNum.ToString();
 			StopCoroutine("MassageEventTime");
+			MassageStartCheck = false;
 			MassageEventResult ("Clear");
 		}
 	}
