@@ -168,25 +168,11 @@ public static class Scenes
 		dialogue.DialogueUI = Obj("DialogueUI", cam, false);
 		GameObject dui = dialogue.DialogueUI;
 		dialogue.DialogueBgTrans = Sprite("DialogueBg", dui, "dialogue_bg");
-		dialogue.GirlBubble = Sprite("GirlBubble", dui, "girl_bubble");
-		dialogue.CoachBubble = Sprite("CoachBubble", dui, "coach_bubble", false);
-		dialogue.CoachHead = Sprite("CoachHead", dui, "coach_normal");
+		DialogueWidgets(dialogue, dui);
 		dialogue.YoonsulHead = face;
 		dialogue.YoonsulBody = body;
 		dialogue.YoonsulBody2 = body2;
-		dialogue.DialoguePlay = Sprite("DialoguePlay", dui, "next");
-		dialogue.RivalRura = Sprite("RivalRura", dui, "rura", false);
-		dialogue.RivalRoy = Sprite("RivalRoy", dui, "roy", false);
-		dialogue.CoachMentSprite = Sprite("CoachMentSprite", dui, "coach_alone", false);
 		dialogue.AngrySpeechBubble = speech.SpeechBubble;
-		dialogue.GirlMent = Label("GirlMent", dialogue.GirlBubble.gameObject);
-		dialogue.CoachMent = Label("CoachMent", dialogue.CoachBubble.gameObject);
-		dialogue.AnswerBt1 = Sprite("AnswerBt1", dui, "answer", false);
-		dialogue.AnswerBt2 = Sprite("AnswerBt2", dui, "answer", false);
-		dialogue.AnswerBt3 = Sprite("AnswerBt3", dui, "answer", false);
-		dialogue.Answer1 = Label("Answer1", dialogue.AnswerBt1.gameObject);
-		dialogue.Answer2 = Label("Answer2", dialogue.AnswerBt2.gameObject);
-		dialogue.Answer3 = Label("Answer3", dialogue.AnswerBt3.gameObject);
 		dialogue.EndingSceneCheck = "PlayScene";
 		dialogue.GoToIntroBt = Sprite("GoToIntroBt", cam, "go_intro", false).gameObject;
 
@@ -402,21 +388,29 @@ public static class Scenes
 		characterManager.BodySprite2 = dialogue.YoonsulBody2;
 
 		dialogue.DialogueUI = Obj("DialogueUI", cam, false);
-		GameObject dui = dialogue.DialogueUI;
-		dialogue.GirlBubble = Sprite("GirlBubble", dui, "girl_bubble");
-		dialogue.CoachBubble = Sprite("CoachBubble", dui, "coach_bubble", false);
-		dialogue.CoachHead = Sprite("CoachHead", dui, "coach_normal");
-		dialogue.DialoguePlay = Sprite("DialoguePlay", dui, "next");
-		dialogue.RivalRura = Sprite("RivalRura", dui, "rura", false);
-		dialogue.RivalRoy = Sprite("RivalRoy", dui, "roy", false);
-		dialogue.CoachMentSprite = Sprite("CoachMentSprite", dui, "coach_alone", false);
-		dialogue.GirlMent = Label("GirlMent", dialogue.GirlBubble.gameObject);
-		dialogue.CoachMent = Label("CoachMent", dialogue.CoachBubble.gameObject);
-		dialogue.AnswerBt1 = Sprite("AnswerBt1", dui, "answer", false);
-		dialogue.AnswerBt2 = Sprite("AnswerBt2", dui, "answer", false);
-		dialogue.AnswerBt3 = Sprite("AnswerBt3", dui, "answer", false);
-		dialogue.Answer1 = Label("Answer1", dialogue.AnswerBt1.gameObject);
-		dialogue.Answer2 = Label("Answer2", dialogue.AnswerBt2.gameObject);
-		dialogue.Answer3 = Label("Answer3", dialogue.AnswerBt3.gameObject);
+		DialogueWidgets(dialogue, dialogue.DialogueUI);
+	}
+
+	// The dialogue widgets that DialogueSystem and EndingDialogueSystem hold under the same names.
+	static void DialogueWidgets(MonoBehaviour system, GameObject dui)
+	{
+		Action<string, object> set = (field, value) => system.GetType().GetField(field).SetValue(system, value);
+		UISprite girlBubble = Sprite("GirlBubble", dui, "girl_bubble");
+		UISprite coachBubble = Sprite("CoachBubble", dui, "coach_bubble", false);
+		set("GirlBubble", girlBubble);
+		set("CoachBubble", coachBubble);
+		set("GirlMent", Label("GirlMent", girlBubble.gameObject));
+		set("CoachMent", Label("CoachMent", coachBubble.gameObject));
+		set("CoachHead", Sprite("CoachHead", dui, "coach_normal"));
+		set("DialoguePlay", Sprite("DialoguePlay", dui, "next"));
+		set("RivalRura", Sprite("RivalRura", dui, "rura", false));
+		set("RivalRoy", Sprite("RivalRoy", dui, "roy", false));
+		set("CoachMentSprite", Sprite("CoachMentSprite", dui, "coach_alone", false));
+		for (int i = 1; i <= 3; i++)
+		{
+			UISprite answer = Sprite("AnswerBt" + i, dui, "answer", false);
+			set("AnswerBt" + i, answer);
+			set("Answer" + i, Label("Answer" + i, answer.gameObject));
+		}
 	}
 }
