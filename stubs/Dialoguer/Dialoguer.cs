@@ -150,8 +150,6 @@ public static class Dialoguer {
 		int index = (int)phase["index"];
 		if(variable == VariableEditorTypes.String && equation == VariableEditorSetEquation.Equals){
 			_strings[index] = (string)phase["value"];
-		}else if(variable == VariableEditorTypes.Float && equation == VariableEditorSetEquation.Equals){
-			_floats[index] = ToFloat(phase["value"]);
 		}else if(variable == VariableEditorTypes.Float && equation == VariableEditorSetEquation.Add){
 			_floats[index] += ToFloat(phase["value"]);
 		}else if(variable == VariableEditorTypes.Float && equation == VariableEditorSetEquation.Subtract){

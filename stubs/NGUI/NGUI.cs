@@ -1,16 +1,12 @@
 // Stand-in for NGUI, the UI framework: its widgets hold what they show and render nothing.
 using UnityEngine;
 
-public class UIWidget : MonoBehaviour
-{
-}
-
-public class UILabel : UIWidget
+public class UILabel : MonoBehaviour
 {
 	public string text = "";
 }
 
-public class UISprite : UIWidget
+public class UISprite : MonoBehaviour
 {
 	public string spriteName = "";
 
@@ -20,7 +16,7 @@ public class UISprite : UIWidget
 	}
 }
 
-public class UISlider : UIWidget
+public class UISlider : MonoBehaviour
 {
 	public float value;
 }

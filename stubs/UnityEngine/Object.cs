@@ -91,7 +91,6 @@ namespace UnityEngine
 
 		public override bool Equals(object other) { return other is Object o ? this == o : base.Equals(other); }
 		public override int GetHashCode() { return base.GetHashCode(); }
-		public override string ToString() { return name; }
 	}
 
 	public class Component : Object
