@@ -67,6 +67,7 @@ public class LevelSystem : MonoBehaviour {
 
         RouteName = ObscuredPrefs.GetString("RouteName");
         EndingSceneName = ObscuredPrefs.GetString("EndingSceneName");
+        ClothNameInLevel = ObscuredPrefs.GetString("NowClothes");
 
         // The face sprite name comes from prefs, and UserLevelUp changes it at some levels, so it
         // is refreshed here on load.
@@ -197,8 +198,7 @@ public class LevelSystem : MonoBehaviour {
         {
             ObscuredPrefs.SetString("NowClothesAtlas", "clothAtlas1");
 
-            // The outfit pref is kept when the name is empty, but the sprite below is still set to
-            // it.
+            // The outfit pref is kept when the name is empty.
             if (ClothNameInLevel != string.Empty)
             {
                 ObscuredPrefs.SetString("NowClothes", ClothNameInLevel);
@@ -789,10 +789,11 @@ public class LevelSystem : MonoBehaviour {
 
             else if (RouteName == "JinsangRoute")
             {
-                // Only the pref is written here; no scene load happens in this method despite the
-                // log text.
                 ObscuredPrefs.SetString("EndingSceneName", "JinsangEnding");
                 Debug.Log("Ending Scene Load : Bad Ending");
+                SoundManager.SMInstance.BgmChanger("JingsangEnding");
+                EndingManager.EMInstance.EndingNameReceive = "JinsangEnding";
+                EndingManager.EMInstance.EndingDialoguePlay();
             }
         }
     }

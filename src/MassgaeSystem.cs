@@ -75,6 +75,7 @@ public class MassgaeSystem : MonoBehaviour {
 	}
 	public IEnumerator ReadyToPlay(){
 		ReadyPopUp.SetActive (true);
+		ReadyBG.gameObject.SetActive(true);
 		yield return new WaitForSeconds(2);
 		ReadyBG.gameObject.SetActive(false);
 		yield return new WaitForSeconds(1);

@@ -223,7 +223,7 @@ public class PurchasePopup : MonoBehaviour
 
 	/// <summary>
 	/// Puts back every widget that PurchaseLastAction and PurchaseFailAction hide, then resets the
-	/// prompt before hiding the popup.
+	/// prompts before hiding the popup.
 	/// </summary>
 	public void PurchasePopupClose()
 	{
@@ -235,6 +235,7 @@ public class PurchasePopup : MonoBehaviour
 		PurchaseCancelBt.gameObject.SetActive(true);
 		ConfirmBt.gameObject.SetActive(false);
 		PurchaseMent.text = "Would you like to buy your chosen item?";
+		LevelUpMent.text = "Level up now with rubies?";
 		PurchasePopupSelf.SetActive(false);
 	}
 	// Use this for initialization

@@ -5,7 +5,7 @@ public class Swimming : MonoBehaviour {
 	public UISprite SwimSprite1;
 
 	// Use this for initialization
-	void Start () {
+	void OnEnable () {
 		StartCoroutine ("SwimmingAni");
 	}
 

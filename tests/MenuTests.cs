@@ -252,6 +252,12 @@ public class MenuTests : GameTest
 		Assert.Equal("To purchase requires more rubies.", Text("LevelUpMent"));
 		Assert.Equal("1", Text("RubyCount"));
 		Assert.Equal("0", Text("UserLevel"));
+
+		// Closed after the refusal, the level-up popup asks again once the rubies are there.
+		Send("PurchasePopup", "PurchasePopupClose");
+		Send("MPSystem", "GetMpPoint", 10);
+		Send("LevelSystem", "LevelupByRuby");
+		Assert.Equal("Level up now with rubies?", Text("LevelUpMent"));
 	}
 
 	[Fact]

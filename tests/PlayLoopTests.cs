@@ -137,6 +137,12 @@ public class PlayLoopTests : GameTest
 		Wait(2);
 		Assert.Equal(1, Count("RivalName"));
 		Assert.Contains("Interstitial shown", Log);
+
+		// The next quest's ready popup shows its sprite again for 2 s.
+		Wait(6);
+		StartQuest();
+		Wait(1.9f);
+		Assert.True(Shown("ReadyBG"));
 	}
 
 	[Fact]
@@ -330,15 +336,22 @@ public class PlayLoopTests : GameTest
 	public void TheSwimSpriteBlinksEveryTenthOfASecond()
 	{
 		Load("myCoach_playScene");
-		OpenMatch(100, 1);
-		Send("RivalReady1", "MatchPlay");
-		string blinks = "";
-		for (int i = 0; i < 8; i++)
+		// Each match blinks from its start, the second as the first.
+		for (int match = 0; match < 2; match++)
 		{
-			blinks += Shown("SwimSprite") ? "1" : "0";
-			Engine.Frame();
+			Attempts(1);
+			OpenMatch(100, 1);
+			Send("RivalReady1", "MatchPlay");
+			string blinks = "";
+			for (int i = 0; i < 8; i++)
+			{
+				blinks += Shown("SwimSprite") ? "1" : "0";
+				Engine.Frame();
+			}
+			Assert.Equal("01100110", blinks);
+			Wait(2);
+			Send("RivalWin1", "ReturnReward");
 		}
-		Assert.Equal("00110011", blinks);
 	}
 
 	[Fact]

@@ -40,6 +40,13 @@ public class StoryTests : GameTest
 		Assert.False(Shown("DialogueUI"));
 		Assert.Equal("cswimsuit", SpriteName("YoonsulBody"));
 		Assert.Equal("cswimsuit", ObscuredPrefs.GetString("NowClothes"));
+
+		// After a relaunch, a beat that sets no outfit keeps the saved one.
+		Load("myCoach_playScene");
+		LevelUp();
+		Assert.Equal("Coach, there's a match coming up. Do you think I can enter?", Text("GirlMent"));
+		Send("DialogueSystem", "StartDialogue");
+		Assert.Equal("cswimsuit", SpriteName("YoonsulBody"));
 	}
 
 	[Fact]
@@ -200,6 +207,14 @@ public class StoryTests : GameTest
 		Send("EndingManager", "GoToIntro");
 		Assert.Equal(1, ObscuredPrefs.GetInt("JinsangEnding"));
 		Assert.Equal(0, ObscuredPrefs.GetInt("UserLevel"));
+
+		// The late Jinsang route, taken from the Sua route, ends at level 40.
+		StartAt(39, "JinsangRoute");
+		LevelUp();
+		Assert.False(Shown("TopUI"));
+		Assert.Equal("Our contract ended, and she never came back to the pool.", Text("GirlMent"));
+		Send("DialogueSystem", "StartDialogue");
+		Assert.True(Shown("GoToIntroBt"));
 	}
 
 	[Fact]

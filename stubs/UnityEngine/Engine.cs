@@ -135,15 +135,20 @@ namespace UnityEngine
 		}
 
 		// Wakes the components not yet awake under root (every one when root is null) whose object
-		// is active in the hierarchy.
-		internal static void Wake(GameObject root)
+		// is active in the hierarchy, each enabled one then getting OnEnable; with reenable, as when
+		// root has just become active, the components already awake get OnEnable too.
+		internal static void Wake(GameObject root, bool reenable = false)
 		{
 			if (suspended > 0) return;
 			foreach (MonoBehaviour mb in behaviours.ToArray())
 			{
-				if (mb.awoken || mb.destroyed || !mb.gameObject.activeInHierarchy || !Under(mb.transform, root)) continue;
-				mb.awoken = true;
-				Call(mb, "Awake");
+				if ((mb.awoken && !reenable) || mb.destroyed || !mb.gameObject.activeInHierarchy || !Under(mb.transform, root)) continue;
+				if (!mb.awoken)
+				{
+					mb.awoken = true;
+					Call(mb, "Awake");
+				}
+				if (mb.enabled && mb.gameObject.activeInHierarchy) Call(mb, "OnEnable");
 			}
 		}
 

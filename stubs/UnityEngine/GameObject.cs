@@ -32,7 +32,7 @@ namespace UnityEngine
 		{
 			bool was = activeInHierarchy;
 			mActive = value;
-			if (!was && activeInHierarchy) Engine.Wake(this);
+			if (!was && activeInHierarchy) Engine.Wake(this, true);
 			if (was && !activeInHierarchy) Engine.StopCoroutines(this);
 		}
 
