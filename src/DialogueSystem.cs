@@ -321,12 +321,13 @@ public class DialogueSystem : MonoBehaviour {
 			AnswerBt2.gameObject.SetActive(true);
 			AnswerBt3.gameObject.SetActive(true);
 			GirlMent.text = data.text;
-			// Exactly three choices are read; a list with one or two entries throws an index
-			// error.
+			// Up to three choices are read; a button whose choice is missing is hidden.
 			if (data.choices != null && data.choices.Length > 0){			// 선택지가 널이 아니고 0보다 클때
 				Answer1.text = data.choices[0];								// 선택지 내용을 불러온다.
-				Answer2.text = data.choices[1];
-				Answer3.text = data.choices[2];
+				if (data.choices.Length > 1) Answer2.text = data.choices[1];
+				if (data.choices.Length > 2) Answer3.text = data.choices[2];
+				AnswerBt2.gameObject.SetActive(data.choices.Length > 1);
+				AnswerBt3.gameObject.SetActive(data.choices.Length > 2);
 				
 			}
 			

@@ -262,12 +262,13 @@ public class EndingDialogueSystem : MonoBehaviour {
 			GirlMent.text = data.text;								// 소녀 대사 입력
 			if (data.choices != null ){			// 선택지가 널이 아닐때
 				Debug.Log("count:" + data.choices.Length);
-				// Assumes at least three choices whenever there are any; fewer than three throws
-				// on the index.
+				// Up to three choices are read; a button whose choice is missing is hidden.
 				if(data.choices.Length > 0){								// 선택지가 0보다 클때
 				Answer1.text = data.choices[0];							// 선택지 내용을 불러온다.
-				Answer2.text = data.choices[1];
-				Answer3.text = data.choices[2];
+				if(data.choices.Length > 1) Answer2.text = data.choices[1];
+				if(data.choices.Length > 2) Answer3.text = data.choices[2];
+				AnswerBt2.gameObject.SetActive(data.choices.Length > 1);
+				AnswerBt3.gameObject.SetActive(data.choices.Length > 2);
 				Debug.Log("msg1:" + data.choices[0]);
 					foreach(string msg in data.choices){
 						Debug.Log("msg:" + msg);	

@@ -100,21 +100,28 @@ public class PurchasePopup : MonoBehaviour
 	public void PurchaseAction()
 	{
 		SoundManager.SMInstance.ButtonClickSoundPlay();
-		// The energy branch spends from "EnergyPoints" without a balance check.
 		if (PointType == "Energy")
 		{
-			EnergySystem.ESInstance.EnergyGetNum = ActivatedEnergyNum;
-			StatTracker.StatInstance.SetPref("EnergyGetNums", ActivatedEnergyNum);
-
 			LoadingEnergyNum = ObscuredPrefs.GetInt("EnergyPoints");
-			PSumEnergyPoint = LoadingEnergyNum - PointForPurchase;
-			StatTracker.StatInstance.SetPref("EnergyPoints", PSumEnergyPoint);
+			// Energy is spent only when the cost fits the balance, as rubies are below.
+			if (PointForPurchase <= LoadingEnergyNum)
+			{
+				EnergySystem.ESInstance.EnergyGetNum = ActivatedEnergyNum;
+				StatTracker.StatInstance.SetPref("EnergyGetNums", ActivatedEnergyNum);
 
-			// Slot = item number minus 2. For example, item 3 hides NeedPointMark[1] and shows
-			// CompeletePurchaseText[1].
-			NeedPointMark[ActivatedEnergyNum - 2].gameObject.SetActive(false);
-			CompeletePurchaseText[ActivatedEnergyNum - 2].gameObject.SetActive(true);
-			PurchaseLastAction();
+				PSumEnergyPoint = LoadingEnergyNum - PointForPurchase;
+				StatTracker.StatInstance.SetPref("EnergyPoints", PSumEnergyPoint);
+
+				// Slot = item number minus 2. For example, item 3 hides NeedPointMark[1] and shows
+				// CompeletePurchaseText[1].
+				NeedPointMark[ActivatedEnergyNum - 2].gameObject.SetActive(false);
+				CompeletePurchaseText[ActivatedEnergyNum - 2].gameObject.SetActive(true);
+				PurchaseLastAction();
+			}
+			else
+			{
+				PurchaseFailAction();
+			}
 		}
 		else if (PointType == "Ruby")
 		{
@@ -210,6 +217,10 @@ public class PurchasePopup : MonoBehaviour
 		if (PointType == "lRuby")
 		{
 			LevelUpMent.text = "To purchase requires more rubies.";
+		}
+		else if (PointType == "Energy")
+		{
+			PurchaseMent.text = "To purchase requires more Energy.";
 		}
 		else
 		{

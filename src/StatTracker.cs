@@ -297,9 +297,8 @@ public class StatTracker : MonoBehaviour {
 		DateTime saveTime = new DateTime();
 		DateTime.TryParse(ObscuredPrefs.GetString("lastMatchTime"), out saveTime);
 		TimeSpan timeDifferences = DateTime.Now - saveTime;
-		// Casting TotalSeconds to int overflows when saveTime is DateTime.MinValue, so the gap can
-		// come out negative.
-		TimeGap = (int)timeDifferences.TotalSeconds;
+		// Capped at int.MaxValue, since the gap from DateTime.MinValue overflows an int.
+		TimeGap = (int)Math.Min(timeDifferences.TotalSeconds, int.MaxValue);
 		// A spent match returns after more than 30 seconds.
 		if (MatchAvailable == 0 && TimeGap > 30)
 		{

@@ -198,6 +198,16 @@ public class MenuTests : GameTest
 		Assert.Equal("To purchase requires more Energy.", Text("MessageText"));
 		Send("MatchEvent", "MessagePopupClose");
 
+		// Opened while affordable, then the energy is spent elsewhere: nothing is bought.
+		StatTracker.StatInstance.SetPref("EnergyPoints", 350);
+		Send("UpgradeEnergy2", "PurchaseCheck");
+		StatTracker.StatInstance.SetPref("EnergyPoints", 50);
+		Send("PurchasePopup", "PurchaseAction");
+		Assert.Equal("To purchase requires more Energy.", Text("PurchaseMent"));
+		Assert.Equal(50, ObscuredPrefs.GetInt("EnergyPoints"));
+		Assert.Equal(1, (int)EnergySystem.ESInstance.EnergyGetNum);
+		Send("PurchasePopup", "PurchasePopupClose");
+
 		StatTracker.StatInstance.SetPref("EnergyPoints", 350);
 		Send("UpgradeEnergy2", "PurchaseCheck");
 		Send("PurchasePopup", "PurchaseAction");
