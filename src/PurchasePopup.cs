@@ -100,28 +100,25 @@ public class PurchasePopup : MonoBehaviour
 	public void PurchaseAction()
 	{
 		SoundManager.SMInstance.ButtonClickSoundPlay();
-		if (PointType == "Energy")
+		// Energy, like rubies below, is spent only when the cost fits the balance.
+		if (PointType == "Energy" && PointForPurchase > ObscuredPrefs.GetInt("EnergyPoints"))
 		{
+			PurchaseFailAction();
+		}
+		else if (PointType == "Energy")
+		{
+			EnergySystem.ESInstance.EnergyGetNum = ActivatedEnergyNum;
+			StatTracker.StatInstance.SetPref("EnergyGetNums", ActivatedEnergyNum);
+
 			LoadingEnergyNum = ObscuredPrefs.GetInt("EnergyPoints");
-			// Energy is spent only when the cost fits the balance, as rubies are below.
-			if (PointForPurchase <= LoadingEnergyNum)
-			{
-				EnergySystem.ESInstance.EnergyGetNum = ActivatedEnergyNum;
-				StatTracker.StatInstance.SetPref("EnergyGetNums", ActivatedEnergyNum);
+			PSumEnergyPoint = LoadingEnergyNum - PointForPurchase;
+			StatTracker.StatInstance.SetPref("EnergyPoints", PSumEnergyPoint);
 
-				PSumEnergyPoint = LoadingEnergyNum - PointForPurchase;
-				StatTracker.StatInstance.SetPref("EnergyPoints", PSumEnergyPoint);
-
-				// Slot = item number minus 2. For example, item 3 hides NeedPointMark[1] and shows
-				// CompeletePurchaseText[1].
-				NeedPointMark[ActivatedEnergyNum - 2].gameObject.SetActive(false);
-				CompeletePurchaseText[ActivatedEnergyNum - 2].gameObject.SetActive(true);
-				PurchaseLastAction();
-			}
-			else
-			{
-				PurchaseFailAction();
-			}
+			// Slot = item number minus 2. For example, item 3 hides NeedPointMark[1] and shows
+			// CompeletePurchaseText[1].
+			NeedPointMark[ActivatedEnergyNum - 2].gameObject.SetActive(false);
+			CompeletePurchaseText[ActivatedEnergyNum - 2].gameObject.SetActive(true);
+			PurchaseLastAction();
 		}
 		else if (PointType == "Ruby")
 		{
