@@ -86,7 +86,7 @@ public class LevelSystem : MonoBehaviour {
     }
 
     //유저 레벨 시스템 - 결제를 진행하는 경우, 남은 점수에 따라 결제 포인트를 정해 레벨업 팝업을 띄웁니다.
-    public void LevelupByRuby() //2016년 6월 27일
+    public void LevelupByRuby()
     {
         SoundManager.SMInstance.ButtonClickSoundPlay();
         // The popup is activated before its fields are set; PurchasePopup.PPInstance must already
@@ -263,18 +263,18 @@ public class LevelSystem : MonoBehaviour {
 
         // userLevel has already been incremented, so each branch matches the level just reached
         // minus one, as the level comments note.
-        if (userLevel == 1) //레벨 2 //2016년 4월 27일
+        if (userLevel == 1) //레벨 2
         {
             RouteManager.RMInstance.DialogueRun("FirstMeet");
 
         }
         // This is a new if, not else-if, but the levels are exclusive, so only one branch runs.
-        if (userLevel == 2) //레벨 3 //2016년 4월 27일
+        if (userLevel == 2) //레벨 3
         {
             RouteManager.RMInstance.DialogueRun("AboutMatch"); //언제 한다는 툴팁
         }
 
-        else if (userLevel == 3) //레벨 4 //2016년 4월 27일
+        else if (userLevel == 3) //레벨 4
         {
             RouteManager.RMInstance.DialogueRun("CoachSkill"); //윤설 실력
             // Applies the basic outfit by setting atlas 1 and the sprite name;
@@ -282,114 +282,114 @@ public class LevelSystem : MonoBehaviour {
             YoonsulClothBasic();
         }
 
-        else if (userLevel == 4) //레벨 5 //2016년 4월 27일
+        else if (userLevel == 4) //레벨 5
         {
             RouteManager.RMInstance.DialogueRun("CoachMind"); //정신질문 - 시스템 메시지로 툴팁느낌으로 윤설이 아닌 캐릭터가 질문
             YoonsulClothBasic();
         }
 
-        else if (userLevel == 5) //레벨 6 //2016년 4월 27일
+        else if (userLevel == 5) //레벨 6
         {
             RouteManager.RMInstance.DialogueRun("AboutMassage"); //마사지 관련사항 (해피엔딩이라서, 하는 건가)
             UpgradeMatch.UMInstance.GetMatch(2);
 
         }
 
-        else if (userLevel == 6) //레벨 7 //2016년 4월 27일
+        else if (userLevel == 6) //레벨 7
         {
             RouteManager.RMInstance.DialogueRun("ContractCondition"); //계약금과 계약내용
 
         }
 
-        else if (userLevel == 7) //레벨 8 //2016년 4월 27일
+        else if (userLevel == 7) //레벨 8
         {
             RouteManager.RMInstance.DialogueRun("AboutRival"); //상대방에 대한 질문, 수아 이야기!
         }
 
-        else if (userLevel == 8) //레벨 9 //2016년 4월 27일
+        else if (userLevel == 8) //레벨 9
         {
             RouteManager.RMInstance.DialogueRun("AboutMatch2"); //2차 매치가 시작됨!! 본격적으로!!
         }
 
-        else if (userLevel == 9) //레벨 10 //2016년 4월 27일
+        else if (userLevel == 9) //레벨 10
         {
             RouteManager.RMInstance.DialogueRun("CommonTalk");
             ObscuredPrefs.SetString("YoonsulFace", "ysbasic1");
         }
 
-        else if (userLevel == 10) //레벨 11 //2016년 4월 27일 //수아가 나타나면, 다른 결말로 가능해짐!
+        else if (userLevel == 10) //레벨 11 //수아가 나타나면, 다른 결말로 가능해짐!
         {
             RouteManager.RMInstance.DialogueRun("AppearSua");
             UpgradeMatch.UMInstance.GetMatch(3);
         }
 
-        else if (userLevel == 11) //레벨 12 //2016년 4월 27일 //여기서 선택지 나옴 1)율에게 바로 대답해주기 2) 며칠 뒤에 다시 생각해보고 대답하기
+        else if (userLevel == 11) //레벨 12 //여기서 선택지 나옴 1)율에게 바로 대답해주기 2) 며칠 뒤에 다시 생각해보고 대답하기
         {
             RouteManager.RMInstance.DialogueRun("QuestionSul");
         }
 
-        else if (userLevel == 12) //레벨 13 //2016년 4월 27일
+        else if (userLevel == 12) //레벨 13
         {
             RouteManager.RMInstance.DialogueRun("BikiniEvent2");
         }
 
-        else if (userLevel == 13) //레벨 14 //2016년 4월 27일
+        else if (userLevel == 13) //레벨 14
         {
             RouteManager.RMInstance.DialogueRun("AppearRoy"); //이 스토리가 지나가면, 이제 룰루 이벤트가 중지됨.
         }
 
-        else if (userLevel == 14) //레벨 15 //2016년 4월 27일 //매치 개인조련 시작함
+        else if (userLevel == 14) //레벨 15 //매치 개인조련 시작함
         {
             RouteManager.RMInstance.DialogueRun("BeforeMatch");
         }
 
-        else if (userLevel == 15) //레벨 16 //2016년 4월 27일 //매치 개인조련 끝냄 - 해피엔딩과 수아엔딩으로 갈라지는 기점!
+        else if (userLevel == 15) //레벨 16 //매치 개인조련 끝냄 - 해피엔딩과 수아엔딩으로 갈라지는 기점!
         {
             RouteManager.RMInstance.DialogueRun("AfterMatch");
         }
 
-        else if (userLevel == 16) //레벨 17 //2016년 4월 27일
+        else if (userLevel == 16) //레벨 17
         {
             RouteManager.RMInstance.DialogueRun("TalkSua");
         }
 
-        else if (userLevel == 17) //레벨 18 //2016년 6월 20일[201]
+        else if (userLevel == 17) //레벨 18
         {
             RouteManager.RMInstance.DialogueRun("MassageTalk"); //코치님 마사지 정보 획득
 
         }
-        else if (userLevel == 18) //레벨 19 //2016년 6월 20일[203]
+        else if (userLevel == 18) //레벨 19
         {
             RouteManager.RMInstance.DialogueRun("PleaseSua");
 
         }
 
-        else if (userLevel == 19) //레벨 20 //2016년 6월 20일[204]
+        else if (userLevel == 19) //레벨 20
         {
             RouteManager.RMInstance.DialogueRun("ClothDesigner");
 
         }
 
-        else if (userLevel == 20) //레벨 21 //2016년 6월 20일[205]
+        else if (userLevel == 20) //레벨 21
         {
             RouteManager.RMInstance.DialogueRun("HelpRoi"); //코치님 몰카 발각
             UpgradeMatch.UMInstance.GetMatch(4);
         }
 
-        else if (userLevel == 21) //레벨 22 //2016년 6월 20일[206]
+        else if (userLevel == 21) //레벨 22
         {
             RouteManager.RMInstance.DialogueRun("AboutSua"); //이 씬에서 몰래 카메라에 대해 성립됨.
         }
 
-        else if (userLevel == 22) //레벨 23 //2016년 6월 20일[231][225] //여기서부터 루트에 따라 레벨이 업됨.
+        else if (userLevel == 22) //레벨 23 //여기서부터 루트에 따라 레벨이 업됨.
         {
             //루트가 3가지여서, 씬 이동을 다르게 해야 함. 댕고 솔루션, 인간 솔루션(루아 루트), 막장조련사(진상 루트)
-            //행복회로 - 수아의 협조 루트 (중복 불가) 완료 //2016년 6월 20일
+            //행복회로 - 수아의 협조 루트 (중복 불가)
             if (RouteName == "HappyRoute")
             {
                 RouteManager.RMInstance.DialogueRun("Lingerie");
             }
-            //로맨스 루트 - 율과 조련사 스토리 진행 완료 (중복 불가)  //2016년 6월 20일
+            //로맨스 루트 - 율과 조련사 스토리 진행 (중복 불가)
             else if (RouteName == "SuaRoute")
             {
                 RouteManager.RMInstance.DialogueRun("ProvSua");
@@ -406,15 +406,15 @@ public class LevelSystem : MonoBehaviour {
             }
         }
 
-        else if (userLevel == 23) //레벨 24 //2016년 6월 20일[222][209]
+        else if (userLevel == 23) //레벨 24
         {
-            //행복회로 - 수아의 협조 루트 (중복 불가) 완료 //2016년 6월 20일
+            //행복회로 - 수아의 협조 루트 (중복 불가)
             if (RouteName == "HappyRoute")
             {
                 RouteManager.RMInstance.DialogueRun("SecondMatch");
                 SoundManager.SMInstance.BgmChanger("HappyRoute");
             }
-            //로맨스 루트 - 율과 조련사 스토리 진행 완료 (중복 불가)  //2016년 6월 20일
+            //로맨스 루트 - 율과 조련사 스토리 진행 (중복 불가)
             else if (RouteName == "SuaRoute")
             {
                 RouteManager.RMInstance.DialogueRun("SulCheck");
@@ -427,14 +427,14 @@ public class LevelSystem : MonoBehaviour {
             }
         }
 
-        else if (userLevel == 24) //레벨 25 //2016년 6월 20일 [217][224][232] -> [226][233][212] 프로포즈 뒤에가 후속편임.
+        else if (userLevel == 24) //레벨 25 //프로포즈 뒤에가 후속편임.
         {
-            //행복회로 - 수아의 협조 루트 (중복 불가) 완료 //2016년 6월 20일
+            //행복회로 - 수아의 협조 루트 (중복 불가)
             if (RouteName == "HappyRoute")
             {
                 RouteManager.RMInstance.DialogueRun("IngMatch");
             }
-            //로맨스 루트 - 율과 조련사 스토리 진행 완료 (중복 불가)  //2016년 6월 20일
+            //로맨스 루트 - 율과 조련사 스토리 진행 (중복 불가)
             else if (RouteName == "SuaRoute")
             {
                 RouteManager.RMInstance.DialogueRun("SuaProposal"); //수아를 프로포즈하는 이벤트
@@ -446,14 +446,14 @@ public class LevelSystem : MonoBehaviour {
             }
         }
 
-        else if (userLevel == 25) //레벨 26 //2016년 6월 20일 여기서 오케이~
+        else if (userLevel == 25) //레벨 26
         {
-            //행복회로 - 수아의 협조 루트 (중복 불가) 완료 //2016년 6월 20일
+            //행복회로 - 수아의 협조 루트 (중복 불가)
             if (RouteName == "HappyRoute")
             {
                 RouteManager.RMInstance.DialogueRun("EndMatch");
             }
-            //로맨스 루트 - 율과 조련사 스토리 진행 완료 (중복 불가)  //2016년 6월 20일
+            //로맨스 루트 - 율과 조련사 스토리 진행 (중복 불가)
             else if (RouteName == "SuaRoute")
             {
                 RouteManager.RMInstance.DialogueRun("SulCheck2");
@@ -465,15 +465,15 @@ public class LevelSystem : MonoBehaviour {
             }
         }
 
-        else if (userLevel == 26) //레벨 27 //2016년 6월 20일
+        else if (userLevel == 26) //레벨 27
         {
-            //행복회로 - 수아의 협조 루트 (중복 불가) 완료 //2016년 6월 20일
+            //행복회로 - 수아의 협조 루트 (중복 불가)
             if (RouteName == "HappyRoute")
             {
                 RouteManager.RMInstance.DialogueRun("ThanksCoach");
                 ObscuredPrefs.SetString("YoonsulFace", "ysbuku");
             }
-            //로맨스 루트 - 율과 조련사 스토리 진행 완료 (중복 불가)  //2016년 6월 20일
+            //로맨스 루트 - 율과 조련사 스토리 진행 (중복 불가)
             else if (RouteName == "SuaRoute")
             {
                 // On SuaRoute from here on, the story also forks on EndingSceneName; any value
@@ -495,14 +495,14 @@ public class LevelSystem : MonoBehaviour {
             }
         }
 
-        else if (userLevel == 27) //레벨 28 //2016년 6월 20일 //레벨 28
+        else if (userLevel == 27) //레벨 28
         {
-            //행복회로 - 수아의 협조 루트 (중복 불가) 완료 //2016년 6월 20일
+            //행복회로 - 수아의 협조 루트 (중복 불가)
             if (RouteName == "HappyRoute")
             {
                 RouteManager.RMInstance.DialogueRun("FinalDay");
             }
-            //로맨스 루트 - 율과 조련사 스토리 진행 완료 (중복 불가)  //2016년 6월 20일
+            //로맨스 루트 - 율과 조련사 스토리 진행 (중복 불가)
             else if (RouteName == "SuaRoute")
             {
                 if (EndingSceneName == "happyending")
@@ -526,14 +526,14 @@ public class LevelSystem : MonoBehaviour {
             }
         }
 
-        else if (userLevel == 28) //레벨 29 //2016년 6월 20일
+        else if (userLevel == 28) //레벨 29
         {
-            //행복회로 - 수아의 협조 루트 (중복 불가) 완료 //2016년 6월 20일
+            //행복회로 - 수아의 협조 루트 (중복 불가)
             if (RouteName == "HappyRoute")
             {
                 RouteManager.RMInstance.DialogueRun("SulProposal");
             }
-            //로맨스 루트 - 율과 조련사 스토리 진행 완료 (중복 불가)  //2016년 6월 20일
+            //로맨스 루트 - 율과 조련사 스토리 진행 (중복 불가)
             else if (RouteName == "SuaRoute")
             {
                 if (EndingSceneName == "happyending")
@@ -549,9 +549,9 @@ public class LevelSystem : MonoBehaviour {
             }
         }
 
-        else if (userLevel == 29) //레벨 30 //2016년 6월 20일
+        else if (userLevel == 29) //레벨 30
         {
-            //행복회로 - 수아의 협조 루트 (중복 불가) 완료 //2016년 6월 20일
+            //행복회로 - 수아의 협조 루트 (중복 불가)
             if (RouteName == "HappyRoute")
             {
                 RouteManager.RMInstance.DialogueRun("SulThinkHR");
@@ -577,9 +577,9 @@ public class LevelSystem : MonoBehaviour {
             }
         }
 
-        else if (userLevel == 30) //레벨 31 //2016년 6월 20일
+        else if (userLevel == 30) //레벨 31
         {
-            //행복회로 - 수아의 협조 루트 (중복 불가) 완료 //2016년 6월 20일
+            //행복회로 - 수아의 협조 루트 (중복 불가)
             if (RouteName == "HappyRoute")
             {
                 RouteManager.RMInstance.DialogueRun("SulThinkHR2");
@@ -603,9 +603,9 @@ public class LevelSystem : MonoBehaviour {
             }
         }
 
-        else if (userLevel == 31) //레벨 32 //2016년 6월 20일
+        else if (userLevel == 31) //레벨 32
         {
-            //행복회로 - 수아의 협조 루트 (중복 불가) 완료 //2016년 6월 20일
+            //행복회로 - 수아의 협조 루트 (중복 불가)
             if (RouteName == "HappyRoute")
             {
                 RouteManager.RMInstance.DialogueRun("SulConfession");
@@ -630,9 +630,9 @@ public class LevelSystem : MonoBehaviour {
             }
         }
 
-        else if (userLevel == 32) //레벨 33 //2016년 6월 20일
+        else if (userLevel == 32) //레벨 33
         {
-            //행복회로 - 수아의 협조 루트 (중복 불가) 완료 //2016년 6월 20일
+            //행복회로 - 수아의 협조 루트 (중복 불가)
             if (RouteName == "HappyRoute")
             {
                 RouteManager.RMInstance.DialogueRun("BabyBird");
@@ -656,12 +656,12 @@ public class LevelSystem : MonoBehaviour {
             }
         }
 
-        else if (userLevel == 33) //레벨 34 //2016년 6월 20일
+        else if (userLevel == 33) //레벨 34
         {
-            //행복회로 - 수아의 협조 루트 (중복 불가) 완료 //2016년 6월 20일
+            //행복회로 - 수아의 협조 루트 (중복 불가)
             if (RouteName == "HappyRoute")
             {
-                //해피엔딩 오브젝트 불러오기 //2016년 6월 20일
+                //해피엔딩 오브젝트 불러오기
                 EndingManager.EMInstance.EndingNameReceive = "HappyEnding";
                 EndingManager.EMInstance.EndingDialoguePlay();
                 SoundManager.SMInstance.BgmChanger("HappyEnding");
@@ -669,7 +669,7 @@ public class LevelSystem : MonoBehaviour {
 
             else if (RouteName == "JinsangRoute")
             {
-                //진상 엔딩으로 가기 위한 다이얼로그 //2016년 6월 20일
+                //진상 엔딩으로 가기 위한 다이얼로그
                 RouteManager.RMInstance.DialogueRun("BadEnding1");
             }
             else if (RouteName == "SuaRoute")
@@ -688,16 +688,16 @@ public class LevelSystem : MonoBehaviour {
             }
         }
 
-        else if (userLevel == 34) //레벨 35 //2016년 6월 20일
+        else if (userLevel == 34) //레벨 35
         {
-            //행복회로 - 수아의 협조 루트 (중복 불가) 완료 //2016년 6월 20일
+            //행복회로 - 수아의 협조 루트 (중복 불가)
             if (RouteName == "HappyRoute")
             {
             }
 
             else if (RouteName == "JinsangRoute")
             {
-                //진상 엔딩으로 가기 위한 오브젝트 불러오기 //2016년 6월 20일
+                //진상 엔딩으로 가기 위한 오브젝트 불러오기
 
                 SoundManager.SMInstance.BgmChanger("JingsangEnding");
                 EndingManager.EMInstance.EndingNameReceive = "JinsangEnding";
@@ -712,7 +712,7 @@ public class LevelSystem : MonoBehaviour {
             }
         }
 
-        else if (userLevel == 35) //레벨 36 //2016년 6월 20일[229]
+        else if (userLevel == 35) //레벨 36
         {
             if (RouteName == "SuaRoute")
             {
@@ -726,7 +726,7 @@ public class LevelSystem : MonoBehaviour {
             }
         }
 
-        else if (userLevel == 36) //레벨 37 //2016년 6월 20일
+        else if (userLevel == 36) //레벨 37
         {
             if (RouteName == "SuaRoute")
             {
@@ -739,7 +739,7 @@ public class LevelSystem : MonoBehaviour {
             }
         }
 
-        else if (userLevel == 37) //레벨 38 //2016년 6월 20일
+        else if (userLevel == 37) //레벨 38
         {
             if (RouteName == "SuaRoute")
             {
@@ -752,7 +752,7 @@ public class LevelSystem : MonoBehaviour {
             }
         }
 
-        else if (userLevel == 38) //레벨 39 //2016년 6월 20일
+        else if (userLevel == 38) //레벨 39
         {
             if (RouteName == "SuaRoute")
             {
@@ -765,7 +765,7 @@ public class LevelSystem : MonoBehaviour {
             }
         }
 
-        else if (userLevel == 39) //레벨 40 //2016년 6월 20일
+        else if (userLevel == 39) //레벨 40
         {
             if (RouteName == "SuaRoute")
             {
@@ -780,7 +780,7 @@ public class LevelSystem : MonoBehaviour {
             }
         }
 
-        else if (userLevel == 40) //레벨 41 //2016년 6월 20일
+        else if (userLevel == 40) //레벨 41
         {
             if (RouteName == "SuaRoute")
             {
