@@ -16,7 +16,7 @@ public class AdsManager : MonoBehaviour {
 
         // Only a value of exactly 1 allows an ad. After one is finished, it stays 0 until
         // something sets it back.
-        if ((int)StatTracker.StatInstance.AdsAvailable == 1)
+        if (StatTracker.StatInstance.AdsAvailable == 1)
         {
             if (Advertisement.IsReady("rewardedVideo"))
             {

@@ -65,7 +65,7 @@ public class EndingDialogueSystem : MonoBehaviour {
 		// Slot 0 carries LovePoint and slot 1 TrustPoint for the dialogue's conditions.
 		LovePoint = ObscuredPrefs.GetFloat("LovePoint");			// LovePoint를 PlayerPref에서 받아와 변수에 저장
 		TrustPoint = ObscuredPrefs.GetFloat("TrustCounts");
-		Dialoguer.SetGlobalFloat(0, LovePoint);					// Dilgouer에 LovePoint값을 0번째 인덱스에 전달
+		Dialoguer.SetGlobalFloat(0, LovePoint);					// Dialoguer에 LovePoint값을 0번째 인덱스에 전달
 		Dialoguer.SetGlobalFloat(1, TrustPoint);
 		
 		
@@ -123,7 +123,7 @@ public class EndingDialogueSystem : MonoBehaviour {
 		Debug.Log("==============================================");
 		// Logs the speaker from the previous line, because it is logged before Speaker is
 		// refreshed.
-		Debug.Log("Speaker: " + Speaker.ToString());
+		Debug.Log("Speaker: " + Speaker);
 		Debug.Log("nodeID:" +  data.nodeID);
 		Debug.Log("text:" + data.text);
 		Debug.Log("SpeakerName:" + Dialoguer.GetGlobalString(0));

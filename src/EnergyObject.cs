@@ -38,7 +38,7 @@ public class EnergyObject : MonoBehaviour {
 		if (EOInstance == null) {EOInstance = this;}
 		
 		EnergyTweenAlpha = gameObject.GetComponent<TweenAlpha>();
-		EnergyTweenAlpha.GetComponent<TweenAlpha>().enabled = false;
+		EnergyTweenAlpha.enabled = false;
 		AlreadyTouch = false;
 	}
 
@@ -62,8 +62,8 @@ public class EnergyObject : MonoBehaviour {
 			EnergySystem.ESInstance.NowEnergys--;
 			SoundManager.SMInstance.EnergyGetSoundPlay();
 			EnergyTweenAlpha.gameObject.SetActive(true);
-			EnergyTweenAlpha.GetComponent<TweenAlpha>().enabled = true;
-			EnergyTweenAlpha.GetComponent<TweenAlpha>().Play();
+			EnergyTweenAlpha.enabled = true;
+			EnergyTweenAlpha.Play();
 
 			// Each reward is read, summed and written back to prefs at once, so progress persists
 			// per tap.

@@ -17,7 +17,7 @@ public class MPSystem : MonoBehaviour {
         // The balance is always reread from prefs, so the cached fields never hold the authority.
         CurrentMpPoint = ObscuredPrefs.GetInt("MpScores");
         SumMpPoint = CurrentMpPoint + getMP;
-        StatTracker.StatInstance.SetPref("MpScores", (int)SumMpPoint);
+        StatTracker.StatInstance.SetPref("MpScores", SumMpPoint);
     }
 
     public void UseMpPoint(int useMP)
@@ -29,7 +29,7 @@ public class MPSystem : MonoBehaviour {
         if (useMP <= CurrentMpPoint)
         {
             SumMpPoint = CurrentMpPoint - useMP;
-            StatTracker.StatInstance.SetPref("MpScores", (int)SumMpPoint);
+            StatTracker.StatInstance.SetPref("MpScores", SumMpPoint);
         }
         else { Debug.Log("Out of Ruby."); }
     }

@@ -25,7 +25,7 @@ public class RivalMenuCon : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		RivalNameLabel.text = PfRivalName.ToString ();
+		RivalNameLabel.text = PfRivalName;
 		MatchNeedsEnergyLavel.text = MatchNeedsEnergy.ToString ();
 	}
 

@@ -65,10 +65,10 @@ public class SpeechSystem : MonoBehaviour {
 
 			// Levels below 21 pick by band: 1-5, 6-10, 11-15, 16-20. From 21 the route name
 			// decides; on any other route the previous key is reused, or null on first call.
-			if((int)LevelSystem.LevelInstance.userLevel < 6) {AngryMentRouteName = "AngryMent_lvl1";}
-			else if((int)LevelSystem.LevelInstance.userLevel >= 6 && (int)LevelSystem.LevelInstance.userLevel < 11) {AngryMentRouteName = "AngryMent_lvl6";}
-			else if((int)LevelSystem.LevelInstance.userLevel >= 11 && (int)LevelSystem.LevelInstance.userLevel < 16) {AngryMentRouteName = "AngryMent_lvl11";}
-			else if((int)LevelSystem.LevelInstance.userLevel >= 16 && (int)LevelSystem.LevelInstance.userLevel < 21) {AngryMentRouteName = "AngryMent_lvl16";}			
+			if(LevelSystem.LevelInstance.userLevel < 6) {AngryMentRouteName = "AngryMent_lvl1";}
+			else if(LevelSystem.LevelInstance.userLevel >= 6 && LevelSystem.LevelInstance.userLevel < 11) {AngryMentRouteName = "AngryMent_lvl6";}
+			else if(LevelSystem.LevelInstance.userLevel >= 11 && LevelSystem.LevelInstance.userLevel < 16) {AngryMentRouteName = "AngryMent_lvl11";}
+			else if(LevelSystem.LevelInstance.userLevel >= 16 && LevelSystem.LevelInstance.userLevel < 21) {AngryMentRouteName = "AngryMent_lvl16";}			
 
 			else if(LevelSystem.LevelInstance.RouteName == "HappyRoute") {AngryMentRouteName = "AngryMent_HappyRoute";}
 			else if(LevelSystem.LevelInstance.RouteName == "JinsangRoute") {AngryMentRouteName = "AngryMent_JinsangRoute";}
@@ -126,10 +126,10 @@ public class SpeechSystem : MonoBehaviour {
 		{
 			var getData = JsonMapper.ToObject(jsonData.text);
 			
-			if((int)LevelSystem.LevelInstance.userLevel < 6) {RandomMentRouteName = "RandomMent1";}
-			else if((int)LevelSystem.LevelInstance.userLevel >= 6 && (int)LevelSystem.LevelInstance.userLevel < 11) {RandomMentRouteName = "RandomMent2";}
-			else if((int)LevelSystem.LevelInstance.userLevel >= 11 && (int)LevelSystem.LevelInstance.userLevel < 16) {RandomMentRouteName = "RandomMent3";}
-			else if((int)LevelSystem.LevelInstance.userLevel >= 16 && (int)LevelSystem.LevelInstance.userLevel < 21) {RandomMentRouteName = "RandomMent4";}			
+			if(LevelSystem.LevelInstance.userLevel < 6) {RandomMentRouteName = "RandomMent1";}
+			else if(LevelSystem.LevelInstance.userLevel >= 6 && LevelSystem.LevelInstance.userLevel < 11) {RandomMentRouteName = "RandomMent2";}
+			else if(LevelSystem.LevelInstance.userLevel >= 11 && LevelSystem.LevelInstance.userLevel < 16) {RandomMentRouteName = "RandomMent3";}
+			else if(LevelSystem.LevelInstance.userLevel >= 16 && LevelSystem.LevelInstance.userLevel < 21) {RandomMentRouteName = "RandomMent4";}			
 
 			else if(LevelSystem.LevelInstance.RouteName == "HappyRoute") {RandomMentRouteName = "RandomMent_HappyRoute";}
 			else if(LevelSystem.LevelInstance.RouteName == "JinsangRoute") {RandomMentRouteName = "RandomMent_JinsangRoute";}
