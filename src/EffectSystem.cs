@@ -24,29 +24,17 @@ public class EffectSystem : MonoBehaviour {
 	void Start ()
 	{
 		// Needs an object named "Camera" in the scene when Start runs.
-		GameObject goEffect = NGUITools.AddChild(GameObject.Find("Camera"), ClothEffect);
-		goEffect.SetActive(false);
-		EffectReady = goEffect;
+		EffectReady = NGUITools.AddChild(GameObject.Find("Camera"), ClothEffect);
+		EffectReady.SetActive(false);
+		EffectReady.transform.localPosition = Vector3.zero;
 		
-		Vector3 tempPos = Vector3.zero;
-		tempPos.x = 0; tempPos.y = 0;
-		goEffect.transform.localPosition = tempPos;
-		
-		GameObject goEffect2 = NGUITools.AddChild(GameObject.Find("Camera"), MatchWinEffect);
-		goEffect2.SetActive(false);
-		EffectReadyMatchWin = goEffect2;
-		
-		Vector3 tempPos2 = Vector3.zero;
-		tempPos2.x = 0; tempPos2.y = 0;
-		goEffect2.transform.localPosition = tempPos2;
+		EffectReadyMatchWin = NGUITools.AddChild(GameObject.Find("Camera"), MatchWinEffect);
+		EffectReadyMatchWin.SetActive(false);
+		EffectReadyMatchWin.transform.localPosition = Vector3.zero;
 
-		GameObject goEffect3 = NGUITools.AddChild(GameObject.Find("Camera"), MatchDefeatEffect);
-		goEffect3.SetActive(false);
-		EffectReadyMatchDefeat = goEffect3;
-		
-		Vector3 tempPos3 = Vector3.zero;
-		tempPos3.x = 0; tempPos3.y = 0;
-		goEffect3.transform.localPosition = tempPos3;
+		EffectReadyMatchDefeat = NGUITools.AddChild(GameObject.Find("Camera"), MatchDefeatEffect);
+		EffectReadyMatchDefeat.SetActive(false);
+		EffectReadyMatchDefeat.transform.localPosition = Vector3.zero;
 	}
 
 	public void ClothEffectSpawn()

@@ -68,8 +68,7 @@ public class MatchEvent : MonoBehaviour {
 	}
 
 	void TimeCalculate(){
-		System.DateTime 
-		dt = new System.DateTime ();
+		System.DateTime dt = new System.DateTime ();
 
 		// If the text fails to parse, dt becomes DateTime.MinValue and the gap comes out very
 		// large.

@@ -79,10 +79,10 @@ public class RivalMatchReady : MonoBehaviour {
 		SoundManager.SMInstance.MatchDefeatSoundPlay ();
 		MatchEvent.MatchInstance.MatchResultText = "defeat";
 		GameObject matchRivalDefeat = NGUITools.AddChild(GameObject.Find("MatchPopup"), RivalResultManager.RRMInstance.MatchResultDefeatPrefabs [MatchEvent.MatchInstance.RivalNumber]);
-		Vector3 WinRPos = Vector3.zero;
-		WinRPos.x = -109f;
-		WinRPos.y = 34f;
-		matchRivalDefeat.transform.localPosition = WinRPos;
+		Vector3 DefeatRPos = Vector3.zero;
+		DefeatRPos.x = -109f;
+		DefeatRPos.y = 34f;
+		matchRivalDefeat.transform.localPosition = DefeatRPos;
 
 		EffectSystem.EFInstance.MatchDefeatEffectSpawn ();
 	}
@@ -141,7 +141,7 @@ public class RivalMatchReady : MonoBehaviour {
 	}
 	// Use this for initialization
 	void Start () {
-		PopTitleLabel.text = PopupTitle.ToString ();
+		PopTitleLabel.text = PopupTitle;
 		MatchNeedsEnergyPopup = RivalMenuCon.RivalMenuInstance.MatchNeedsEnergy;
 		EnergyPopupLavel.text = MatchNeedsEnergyPopup.ToString ();
 	}

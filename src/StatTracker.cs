@@ -91,7 +91,7 @@ public class StatTracker : MonoBehaviour {
 
 		TrustCountTemp = ObscuredPrefs.GetFloat("TrustCounts");
 		TrustCountLabel.text = string.Format("{0:f0}", TrustCountTemp);
-		ObscuredPrefs.SetFloat("TrustCounts", TrustCountTemp); ;
+		ObscuredPrefs.SetFloat("TrustCounts", TrustCountTemp);
 
 		MatchAvailable = ObscuredPrefs.GetInt("MatchAvailables");
 		MatchAvailableNum.text = MatchAvailable.ToString();
@@ -229,13 +229,13 @@ public class StatTracker : MonoBehaviour {
 	/// <summary>
 	/// An empty string is never written, in the same way the float overload skips 0.
 	/// </summary>
-	public void SetPref(string Pref, string fltValue = "")
+	public void SetPref(string Pref, string strValue = "")
 	{
-		if (fltValue != string.Empty)
+		if (strValue != string.Empty)
 		{
 			if (ObscuredPrefs.HasKey(Pref))
 			{
-				ObscuredPrefs.SetString(Pref, fltValue);
+				ObscuredPrefs.SetString(Pref, strValue);
 			}
 		}
 		ObscuredPrefs.Save();
@@ -315,9 +315,9 @@ public class StatTracker : MonoBehaviour {
 			// The ad recharge lasts 900 seconds. With 125 seconds gone, 775 remain and the label
 			// shows "12:55" as minutes and seconds.
 			RestTimeSetting = 900 - ATimeGap;
-			string hours = string.Format("{0,2:00}", RestTimeSetting / 60);
+			string minutes = string.Format("{0,2:00}", RestTimeSetting / 60);
 			string second = string.Format("{0,2:00}", RestTimeSetting % 60);
-			AdsRechargeTime.text = "" + hours + ":" + second;
+			AdsRechargeTime.text = minutes + ":" + second;
 			// Only a non-positive remainder refills the ad; the label can briefly show a negative
 			// time first.
 			if (RestTimeSetting <=0)
