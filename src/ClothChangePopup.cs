@@ -11,7 +11,7 @@ public class ClothChangePopup : MonoBehaviour {
 
     private void Awake()
     {
-        if (CCPInstance == null)//처음에 ClothesPopupInstance가  비어있을 때 일단 인스턴트를 넣어주고
+        if (CCPInstance == null)//처음에 CCPInstance가  비어있을 때 일단 인스턴트를 넣어주고
         {                     // 자신의 컴포넌트가 Instance에 할당되도록 한다.
             CCPInstance = this;
         }            

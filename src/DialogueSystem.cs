@@ -68,7 +68,7 @@ public class DialogueSystem : MonoBehaviour {
 		// slots.
 		LovePoint = ObscuredPrefs.GetFloat("LovePoint");					// LovePoint를 PlayerPref에서 받아와 변수에 저장
 		TrustPoint = ObscuredPrefs.GetFloat("TrustCounts");
-		Dialoguer.SetGlobalFloat(0, LovePoint);								// Dilgouer에 LovePoint값을 0번째 인덱스에 전달
+		Dialoguer.SetGlobalFloat(0, LovePoint);								// Dialoguer에 LovePoint값을 0번째 인덱스에 전달
 		Dialoguer.SetGlobalFloat(1, TrustPoint);
 		
 		
